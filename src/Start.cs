@@ -1,6 +1,7 @@
 namespace main {
 	using System;
 	using System.Collections.Generic;
+	using System.IO;
 	using System.Linq;
 	using bririlin.unity.ui;
 	using bririlin.unity.form;
@@ -16,7 +17,7 @@ namespace main {
 		public Start(string[] args, string saveFile) {
 			Canvas canvas = new Canvas(240, 320);
 			apdat_ = new AppData(new FormManager(), new surface.GameView(240, 320), canvas, new Application(canvas), saveFile);
-			GameForm.Load(AppDomain.CurrentDomain.BaseDirectory + "GameForm.dat");
+			GameForm.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GameForm.dat"));
 			int type = -1;
 			List<string> words = new List<string>();
 			foreach (string arg in args) {

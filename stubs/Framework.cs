@@ -3,7 +3,6 @@
 // bitmap so a frame can be shown and read back; images are blank because the art is missing.
 namespace bririlin.unity.ui {
 	using System.Drawing.Drawing2D;
-	using System.Drawing.Text;
 	
 	public class Graphics {
 		public readonly System.Drawing.Bitmap bitmap_;
@@ -18,7 +17,6 @@ namespace bririlin.unity.ui {
 		public Graphics(System.Drawing.Bitmap bitmap) {
 			bitmap_ = bitmap;
 			gr_ = System.Drawing.Graphics.FromImage(bitmap);
-			gr_.TextRenderingHint = TextRenderingHint.SingleBitPerPixelGridFit;
 		}
 		
 		public static int GetColorOfRGB(int r, int g, int b) { return r << 16 | g << 8 | b; }
