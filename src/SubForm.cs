@@ -227,13 +227,12 @@ namespace form {
 					}
 					canvas_.SetLinearFilterEnable(apdat_.save_.ints[3] == 1);
 					if (GameForm.ModeForm == 0) {
-						// The last item with research time above 0 is the one shown. The check is
-						// c > 0, so item 0 never gets a research banner.
+						// The last item with research time above 0 is the one shown.
 						int c = -1;
 						for (int k = 0; k < GameForm.KentikuMax; k ++) {
 							if (GameForm.KentikuTimeKenkyu[k] > 0) {c = k;}
 						}
-						if (c > 0) {
+						if (c >= 0) {
 							px = view_.GetGameWidth() - 240 - view_.GetSideSoftWidth() + 78;
 							py = 65;
 							g.DrawScaledImage(GameForm.imgInterface[0], px + 9, py, 151, 20, 0, 199, 160, 20);
@@ -668,7 +667,7 @@ namespace form {
 						for (int i = 0; i < (view_.GetGameHeight() - 82) / 2; ++ i) {
 							int[] fromRGB = new int[]{48, 162, 224};
 							int[] toRGB = new int[]{197, 231, 250};
-							g.SetColor(fromRGB[0] + (fromRGB[1] - fromRGB[0]) * i / ((view_.GetGameHeight() - 82) / 2), fromRGB[1] + (toRGB[1] - fromRGB[1]) * i / ((view_.GetGameHeight() - 82) / 2), fromRGB[2] + (toRGB[2] - fromRGB[2]) * i / ((view_.GetGameHeight() - 82) / 2));
+							g.SetColor(fromRGB[0] + (toRGB[0] - fromRGB[0]) * i / ((view_.GetGameHeight() - 82) / 2), fromRGB[1] + (toRGB[1] - fromRGB[1]) * i / ((view_.GetGameHeight() - 82) / 2), fromRGB[2] + (toRGB[2] - fromRGB[2]) * i / ((view_.GetGameHeight() - 82) / 2));
 							g.FillRect(10, 32 + i * 2, gameWidth - 20, 2);
 						}
 						g.ClearClip();
@@ -707,13 +706,13 @@ namespace form {
 						for (int i = 0; i < 20; ++i) {
 							int[] fromRGB = new int[]{170, 226, 240};
 							int[] toRGB = new int[]{244, 253, 255};
-							g.SetColor(fromRGB[0] + (fromRGB[1] - fromRGB[0]) * i / 20, fromRGB[1] + (toRGB[1] - fromRGB[1]) * i / 20, fromRGB[2] + (toRGB[2] - fromRGB[2]) * i / 20);
+							g.SetColor(fromRGB[0] + (toRGB[0] - fromRGB[0]) * i / 20, fromRGB[1] + (toRGB[1] - fromRGB[1]) * i / 20, fromRGB[2] + (toRGB[2] - fromRGB[2]) * i / 20);
 							g.FillRect(0, view_.GetGameHeight() - 40 + i * 2, gameWidth, 2);
 						}
 						g.SetColor(204, 238, 246);
 						g.FillRect(0, view_.GetGameHeight() - 40, gameWidth, 1);
 						g.SetColor(159, 231, 230);
-						g.FillRect(38, view_.GetGameHeight() - 38, gameWidth - sideSoft * 2, 35);
+						g.FillRect(sideSoft, view_.GetGameHeight() - 38, gameWidth - sideSoft * 2, 35);
 						g.SetColor(207, 240, 218);
 						g.FillRect(sideSoft + 1, view_.GetGameHeight() - 37, gameWidth - sideSoft * 2 - 2, 33);
 						g.SetColor(238, 252, 189);
