@@ -43,6 +43,7 @@ namespace main {
 		public void Frame() {
 			Graphics g = apdat_.canvas_.graphics_;
 			apdat_.view_.ClearTouch();
+			// The field's own art is missing: a grey ground keeps every colour drawn on it readable.
 			g.SetColor(128, 128, 128);
 			g.FillRect(0, 0, apdat_.view_.GetGameWidth(), apdat_.view_.GetGameHeight());
 			apdat_.formMan_.Run(g);

@@ -130,7 +130,7 @@ namespace bririlin.unity.form {
 		public void Open(FormBase form) { forms_.Add(form); }
 		public FormBase GetTopForm() { return forms_.Count == 0 ? null : forms_[forms_.Count - 1]; }
 		public void Run(Graphics g) {
-			foreach (FormBase form in forms_.ToArray()) {
+			foreach (FormBase form in forms_) {
 				form.Update();
 				form.Draw(g);
 			}
