@@ -477,8 +477,8 @@ namespace form {
 					g.FillRect(spsx + ((spw * 2)+13) + 2, spsy - 24 + 46 + 1, 5, sph*3+13-1);
 					
 					// The catalogue keeps select_ as the absolute slot (two per page row) whenever
-					// the cursor row matches or the page differs.
-					if (GameForm.StatusY == (select_ - scrollValue_ * 2) / 2 || GameForm.FormPageNow != scrollValue_) {
+					// the cursor slot or the page differs.
+					if (GameForm.StatusY * 2 + GameForm.StatusX != select_ - scrollValue_ * 2 || GameForm.FormPageNow != scrollValue_) {
 						scrollValue_ = GameForm.FormPageNow;
 						select_ = GameForm.StatusY * 2 + scrollValue_ * 2 + GameForm.StatusX;
 					}
