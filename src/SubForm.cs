@@ -87,7 +87,7 @@ namespace form {
 				for (int i = 0; i != 8; ++ i) {
 					GameForm.List[GameForm.ListMax ++] = i;
 				}
-				GameForm.DrawWindow(g, 220, 170, TYPE_TEST2, "ダイアログ " + (GameForm.FormX + 1));
+				GameForm.DrawWindow(g, 220, 170, 10, "ダイアログ " + (GameForm.FormX + 1));
 				if (Active()) {
 					surface.GameView.AddTouch(g, 1, 34 - frame_ % 20 / 5, 54, apdat_.resCom_.seb[0], 3, TITLE_HEIGHT);
 					surface.GameView.AddTouch(g, 1, 203 + frame_ % 20 / 5, 54, apdat_.resCom_.seb[0], 1, 18);
@@ -109,14 +109,14 @@ namespace form {
 					// Six rows are visible; rows past ListMax are neither drawn nor made
 					// touchable.
 					if (GameForm.FormY + j < GameForm.ListMax) {
-						g.DrawString("リスト " + GameForm.List[GameForm.FormY + j], 28, 106 + TITLE_HEIGHT * j - TYPE_SAVE_MENU);
-						surface.GameView.AddTouch(g, TYPE_TEST2, 24, 106 + TITLE_HEIGHT * j - 13 - 2, 189, TITLE_HEIGHT, 131072 | scrollValue_ + j, TouchOption.Create(TITLE_HEIGHT).Margin(20, 20, 0, 0));
+						g.DrawString("リスト " + GameForm.List[GameForm.FormY + j], 28, 106 + TITLE_HEIGHT * j - 12);
+						surface.GameView.AddTouch(g, 10, 24, 106 + TITLE_HEIGHT * j - 13 - 2, 189, TITLE_HEIGHT, 131072 | scrollValue_ + j, TouchOption.Create(TITLE_HEIGHT).Margin(20, 20, 0, 0));
 					}
 				}
 				
 				// The scroll-bar touch carries the list length, the visible row count 6 and the
 				// selection flag so the handler can map a drag to a page.
-				surface.GameView.AddTouch(g, TYPE_SAVE_MENU, 219, 86, 3, 107, 262144, TouchOption.Create(new int[]{GameForm.ListMax, 6, 131072}));
+				surface.GameView.AddTouch(g, 12, 219, 86, 3, 107, 262144, TouchOption.Create(new int[]{GameForm.ListMax, 6, 131072}));
 			} else if (type_ == 9) {
 				// フィールド
 				int oldOriginX = g.GetOriginX();
@@ -171,13 +171,13 @@ namespace form {
 						}
 						// The name is drawn twice, one pixel apart and in two colours, to give a
 						// shadow; the colours swap on the selected row.
-						g.DrawString(LF("11,+14,,2"), GameForm.MenuName[GameForm.MenuList[i]], px + 5 + 23 - 18 + 6 + 13 + 8, py - 25 + 42 + 1 + 27 * i + 1 - TYPE_SAVE_MENU + 4);
+						g.DrawString(LF("11,+14,,2"), GameForm.MenuName[GameForm.MenuList[i]], px + 5 + 23 - 18 + 6 + 13 + 8, py - 25 + 42 + 1 + 27 * i + 1 - 12 + 4);
 						if (GameForm.MenuSubY == i) {
 							g.SetColor(242, 241, 239);
 						} else {
-							g.SetColor(60, 40, TYPE_TEST);
+							g.SetColor(60, 40, 11);
 						}
-						g.DrawString(LF("11,+14,,2"), GameForm.MenuName[GameForm.MenuList[i]], px + 5 + 23 - 18 + 6 + 13 + 8, py - 25 + 42 + 1 + 27 * i - TYPE_SAVE_MENU + 4);
+						g.DrawString(LF("11,+14,,2"), GameForm.MenuName[GameForm.MenuList[i]], px + 5 + 23 - 18 + 6 + 13 + 8, py - 25 + 42 + 1 + 27 * i - 12 + 4);
 						
 						// A blinking badge is shown when any entry of that category has a "new"
 						// flag of 1 or 2; values above 2 and zero count as seen.
@@ -188,7 +188,7 @@ namespace form {
 								if (GameForm.KentikuHakkenNew[k] > 0 && GameForm.KentikuHakkenNew[k] <= 2) {c ++;}
 							}
 							if (c > 0) {
-								g.DrawImage(GameForm.imgMain, 0, py + TYPE_TEST + 27 * i - 8, 23 * (GameForm.KeyAnimeT / 15 % 2), 49, 23, TYPE_SAVE_MENU);
+								g.DrawImage(GameForm.imgMain, 0, py + 11 + 27 * i - 8, 23 * (GameForm.KeyAnimeT / 15 % 2), 49, 23, 12);
 							}
 						}
 						if (GameForm.MenuList[i] == 1 && GameForm.ModeForm == 0) {
@@ -200,7 +200,7 @@ namespace form {
 								if (GameForm.TaikaiHakkenNew[k] > 0 && GameForm.TaikaiHakkenNew[k] <= 2) {c ++;}
 							}
 							if (c > 0) {
-								g.DrawImage(GameForm.imgMain, 0, py + TYPE_TEST + 27 * i - 8, 23 * (GameForm.KeyAnimeT / 15 % 2), 49, 23, TYPE_SAVE_MENU);
+								g.DrawImage(GameForm.imgMain, 0, py + 11 + 27 * i - 8, 23 * (GameForm.KeyAnimeT / 15 % 2), 49, 23, 12);
 							}
 						}
 						if (GameForm.MenuList[i] == 2 && GameForm.ModeForm == 0) {
@@ -209,7 +209,7 @@ namespace form {
 								if (GameForm.ItemHakkenNew[k] > 0 && GameForm.ItemHakkenNew[k] <= 2) {c ++;}
 							}
 							if (c > 0) {
-								g.DrawImage(GameForm.imgMain, 0, py + TYPE_TEST + 27 * i - 8, 23 * (GameForm.KeyAnimeT / 15 % 2), 49, 23, TYPE_SAVE_MENU);
+								g.DrawImage(GameForm.imgMain, 0, py + 11 + 27 * i - 8, 23 * (GameForm.KeyAnimeT / 15 % 2), 49, 23, 12);
 							}
 						}
 						if (GameForm.MenuList[i] == 3 && GameForm.ModeForm == 0) {
@@ -221,7 +221,7 @@ namespace form {
 								if (GameForm.SenmonHakkenNew[k] > 0 && GameForm.SenmonHakkenNew[k] <= 2) {c ++;}
 							}
 							if (c > 0) {
-								g.DrawImage(GameForm.imgMain, 0, py + TYPE_TEST + 27 * i - 8, 23 * (GameForm.KeyAnimeT / 15 % 2), 49, 23, TYPE_SAVE_MENU);
+								g.DrawImage(GameForm.imgMain, 0, py + 11 + 27 * i - 8, 23 * (GameForm.KeyAnimeT / 15 % 2), 49, 23, 12);
 							}
 						}
 					}
@@ -248,8 +248,8 @@ namespace form {
 							g.DrawScaledImage(GameForm.imgInterface[0], px + 9, py - 51 + 51 + 27, 151, 20, 0, 199, 160, 20);
 							g.DrawImage(GameForm.imgItem, px - 78 + 84 + 9, py - 51 + 54 + 1 + 27, 13 * GameForm.ItemGraph[GameForm.ItemDevIndex], 0, 13, 13);
 							g.SetColor(30, 30, 30);
-							g.DrawString(LF("11,,+1"), GameForm.ItemName[GameForm.ItemDevIndex], px - 78 + 105 + 9, py - 51 + 52 + 15 + 27 - TYPE_SAVE_MENU);
-							g.DrawString(LF("11,,+1"), (GameForm.ItemDevNow * 100 / GameForm.ItemDevMax) + "%", px + 160 - 8, py - 51 + 52 + 15 + 27 - TYPE_SAVE_MENU, 4);
+							g.DrawString(LF("11,,+1"), GameForm.ItemName[GameForm.ItemDevIndex], px - 78 + 105 + 9, py - 51 + 52 + 15 + 27 - 12);
+							g.DrawString(LF("11,,+1"), (GameForm.ItemDevNow * 100 / GameForm.ItemDevMax) + "%", px + 160 - 8, py - 51 + 52 + 15 + 27 - 12, 4);
 						}
 						{
 							px = view_.GetGameWidth() - 240 - view_.GetSideSoftWidth() + 78;
@@ -268,8 +268,8 @@ namespace form {
 								g.DrawImage(GameForm.imgInterface[0], px + 7 + 76 * (k % 2), py + 4 + 24 * (k / 2) + 15, 37, 91, 67, 3);
 								g.DrawImage(GameForm.imgInterface[0], px + 7 + 76 * (k % 2), py + 4 + 24 * (k / 2) + 15, 37, 95, width, 3);
 								g.SetColor(30, 30, 30);
-								g.DrawString(LF("11,-1,+1"), GameForm.KenkyuName[k], px + 25 + 76 * (k % 2), py + 17 + 24 * (k / 2) - TYPE_SAVE_MENU);
-								GameForm.DrawYen(g, px + 74 + 76 * (k % 2), py + 17 + 24 * (k / 2) - TYPE_TEST, GameForm.KenkyuPoint[k], 0, 1, 1);
+								g.DrawString(LF("11,-1,+1"), GameForm.KenkyuName[k], px + 25 + 76 * (k % 2), py + 17 + 24 * (k / 2) - 12);
+								GameForm.DrawYen(g, px + 74 + 76 * (k % 2), py + 17 + 24 * (k / 2) - 11, GameForm.KenkyuPoint[k], 0, 1, 1);
 							}
 						}
 						if (GameForm.TaikaiZikkoIndex >= 0) {
@@ -278,15 +278,15 @@ namespace form {
 							GameForm.DrawHuman(g, px + 136, py - 26, GameForm.TaikaiFace[GameForm.TaikaiZikkoIndex], GameForm.TaikaiBody[GameForm.TaikaiZikkoIndex], 6);
 							g.DrawImage(GameForm.imgInterface[0], px, py, 0, 199, 160, 20);
 							g.SetColor(30, 30, 30);
-							g.DrawString(LF("11,,+1"), LT(GameForm.TaikaiName[GameForm.TaikaiZikkoIndex]), px + 8, py + TITLE_HEIGHT - TYPE_SAVE_MENU);
+							g.DrawString(LF("11,,+1"), LT(GameForm.TaikaiName[GameForm.TaikaiZikkoIndex]), px + 8, py + TITLE_HEIGHT - 12);
 							// The remaining count adds 1, so the event's own start day still shows
 							// "1".
-							g.DrawString(LF("11,,+1"), LT("あと<0>週", GameForm.TaikaiZikkoTimeDay - GameForm.TimeDay + 1), px + 160 - 8, py + TITLE_HEIGHT - TYPE_SAVE_MENU, 4);
+							g.DrawString(LF("11,,+1"), LT("あと<0>週", GameForm.TaikaiZikkoTimeDay - GameForm.TimeDay + 1), px + 160 - 8, py + TITLE_HEIGHT - 12, 4);
 						}
 						{
 							px = 8;
 							py = 27;
-							g.DrawImage(GameForm.imgMain, px + 3 + 40 + GameForm.KeyAnimeT / 6 % 2 + 13 + TITLE_HEIGHT, py + TYPE_TEST + 27 * GameForm.MenuSubY, 66, 0, TITLE_HEIGHT, TYPE_TEST);
+							g.DrawImage(GameForm.imgMain, px + 3 + 40 + GameForm.KeyAnimeT / 6 % 2 + 13 + TITLE_HEIGHT, py + 11 + 27 * GameForm.MenuSubY, 66, 0, TITLE_HEIGHT, 11);
 						}
 					}
 				}
@@ -337,7 +337,7 @@ namespace form {
 						// Slots past the end of the list still take a touch, so taps on empty
 						// cells still reach the form.
 						if (GameForm.ListMax > GameForm.FormPageNow * 2 + j) {
-							surface.GameView.AddTouch(g, TYPE_TEST2, spsx + 5 + (spw + 5) * (j % 2) - 1, spsy - 24 + 49 + (sph + 4) * (j / 2) - 1, spw + 2, sph + 2, 131072 | scrollValue_ * 2 + j, TouchOption.Create(TITLE_HEIGHT).Margin(0, 0, 0, 0));
+							surface.GameView.AddTouch(g, 10, spsx + 5 + (spw + 5) * (j % 2) - 1, spsy - 24 + 49 + (sph + 4) * (j / 2) - 1, spw + 2, sph + 2, 131072 | scrollValue_ * 2 + j, TouchOption.Create(TITLE_HEIGHT).Margin(0, 0, 0, 0));
 							// Each preview is clipped to its cell so large sprites do not draw
 							// into the next slot.
 							g.SetClip(spsx + 5 + (spw + 5) * (j % 2), spsy - 24 + 49 + (sph + 4) * (j / 2), spw * GameForm.MenuTime[1] / 3, sph * GameForm.MenuTime[1] / 3);
@@ -346,50 +346,50 @@ namespace form {
 								// building at KentikuPointIndex[3] instead of their own.
 								if (GameForm.KentikuPoint[GameForm.List[GameForm.FormPageNow * 2 + j]] == 28) {
 									g.DrawImage(GameForm.imgBill[GameForm.KentikuGraph[GameForm.KentikuPointIndex[3]]], spsx + 7 + (spw + 5) * (j % 2), spsy - 24 + 49 + (sph + 4) * (j / 2) + 48 - 2 - GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + j]], 0, 0, GameForm.KentikuHX[GameForm.List[GameForm.FormPageNow * 2 + j]], GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + j]]);
-									g.DrawImage(GameForm.imgMain, spsx + 5 + (spw + 5) * (j % 2) + 8, spsy - 24 + 49 + (sph + 4) * (j / 2) + TYPE_SAVE_MENU + 15 + 3, 1, 62, 43, 21);
+									g.DrawImage(GameForm.imgMain, spsx + 5 + (spw + 5) * (j % 2) + 8, spsy - 24 + 49 + (sph + 4) * (j / 2) + 12 + 15 + 3, 1, 62, 43, 21);
 								} else {
-									GameForm.DrawBillSample(g, spsx + 5 + (spw + 5) * (j % 2) + 2 - GameForm.KentikuZX[GameForm.List[GameForm.FormPageNow * 2 + j]], spsy - 24 + 49 + (sph + 4) * (j / 2) + TYPE_SAVE_MENU + 8 - GameForm.KentikuZY[GameForm.List[GameForm.FormPageNow * 2 + j]] - 4, GameForm.List[GameForm.FormPageNow * 2 + j]);
+									GameForm.DrawBillSample(g, spsx + 5 + (spw + 5) * (j % 2) + 2 - GameForm.KentikuZX[GameForm.List[GameForm.FormPageNow * 2 + j]], spsy - 24 + 49 + (sph + 4) * (j / 2) + 12 + 8 - GameForm.KentikuZY[GameForm.List[GameForm.FormPageNow * 2 + j]] - 4, GameForm.List[GameForm.FormPageNow * 2 + j]);
 								}
 							} else if (GameForm.KentikuGraph[GameForm.List[GameForm.FormPageNow * 2 + j]] == -1) {
-								GameForm.DrawBillSample(g, spsx + 5 + (spw + 5) * (j % 2) + 2 - GameForm.KentikuZX[GameForm.List[GameForm.FormPageNow * 2 + j]], spsy - 24 + 49 + (sph + 4) * (j / 2) + TYPE_SAVE_MENU + 8 - GameForm.KentikuZY[GameForm.List[GameForm.FormPageNow * 2 + j]] - 4, GameForm.List[GameForm.FormPageNow * 2 + j]);
+								GameForm.DrawBillSample(g, spsx + 5 + (spw + 5) * (j % 2) + 2 - GameForm.KentikuZX[GameForm.List[GameForm.FormPageNow * 2 + j]], spsy - 24 + 49 + (sph + 4) * (j / 2) + 12 + 8 - GameForm.KentikuZY[GameForm.List[GameForm.FormPageNow * 2 + j]] - 4, GameForm.List[GameForm.FormPageNow * 2 + j]);
 							} else if (GameForm.KentikuGraph[GameForm.List[GameForm.FormPageNow * 2 + j]] == -2) {
-								GameForm.DrawBillSample(g, spsx + 5 + (spw + 5) * (j % 2) + 2 - GameForm.KentikuZX[GameForm.List[GameForm.FormPageNow * 2 + j]], spsy - 24 + 49 + (sph + 4) * (j / 2) + TYPE_SAVE_MENU + 8 - GameForm.KentikuZY[GameForm.List[GameForm.FormPageNow * 2 + j]] - 4, GameForm.List[GameForm.FormPageNow * 2 + j]);
+								GameForm.DrawBillSample(g, spsx + 5 + (spw + 5) * (j % 2) + 2 - GameForm.KentikuZX[GameForm.List[GameForm.FormPageNow * 2 + j]], spsy - 24 + 49 + (sph + 4) * (j / 2) + 12 + 8 - GameForm.KentikuZY[GameForm.List[GameForm.FormPageNow * 2 + j]] - 4, GameForm.List[GameForm.FormPageNow * 2 + j]);
 							} else if (GameForm.KentikuGraph[GameForm.List[GameForm.FormPageNow * 2 + j]] == -3) {
-								GameForm.DrawBillSample(g, spsx + 5 + (spw + 5) * (j % 2) + 2 - GameForm.KentikuZX[GameForm.List[GameForm.FormPageNow * 2 + j]], spsy - 24 + 49 + (sph + 4) * (j / 2) + TYPE_SAVE_MENU + 8 - GameForm.KentikuZY[GameForm.List[GameForm.FormPageNow * 2 + j]] - 4, GameForm.List[GameForm.FormPageNow * 2 + j]);
+								GameForm.DrawBillSample(g, spsx + 5 + (spw + 5) * (j % 2) + 2 - GameForm.KentikuZX[GameForm.List[GameForm.FormPageNow * 2 + j]], spsy - 24 + 49 + (sph + 4) * (j / 2) + 12 + 8 - GameForm.KentikuZY[GameForm.List[GameForm.FormPageNow * 2 + j]] - 4, GameForm.List[GameForm.FormPageNow * 2 + j]);
 							} else if (GameForm.KentikuGraph[GameForm.List[GameForm.FormPageNow * 2 + j]] == -5) {
-								GameForm.DrawBillSample(g, spsx + 5 + (spw + 5) * (j % 2) + 2 - GameForm.KentikuZX[GameForm.List[GameForm.FormPageNow * 2 + j]], spsy - 24 + 49 + (sph + 4) * (j / 2) + TYPE_SAVE_MENU + 8 - GameForm.KentikuZY[GameForm.List[GameForm.FormPageNow * 2 + j]] - 4, GameForm.List[GameForm.FormPageNow * 2 + j]);
+								GameForm.DrawBillSample(g, spsx + 5 + (spw + 5) * (j % 2) + 2 - GameForm.KentikuZX[GameForm.List[GameForm.FormPageNow * 2 + j]], spsy - 24 + 49 + (sph + 4) * (j / 2) + 12 + 8 - GameForm.KentikuZY[GameForm.List[GameForm.FormPageNow * 2 + j]] - 4, GameForm.List[GameForm.FormPageNow * 2 + j]);
 							} else if (GameForm.KentikuGraph[GameForm.List[GameForm.FormPageNow * 2 + j]] == -6) {
-								GameForm.DrawBillSample(g, spsx + 5 + (spw + 5) * (j % 2) + 2 - GameForm.KentikuZX[GameForm.List[GameForm.FormPageNow * 2 + j]], spsy - 24 + 49 + (sph + 4) * (j / 2) + TYPE_SAVE_MENU + 8 - GameForm.KentikuZY[GameForm.List[GameForm.FormPageNow * 2 + j]] - 4, GameForm.List[GameForm.FormPageNow * 2 + j]);
+								GameForm.DrawBillSample(g, spsx + 5 + (spw + 5) * (j % 2) + 2 - GameForm.KentikuZX[GameForm.List[GameForm.FormPageNow * 2 + j]], spsy - 24 + 49 + (sph + 4) * (j / 2) + 12 + 8 - GameForm.KentikuZY[GameForm.List[GameForm.FormPageNow * 2 + j]] - 4, GameForm.List[GameForm.FormPageNow * 2 + j]);
 							} else if (GameForm.KentikuGraph[GameForm.List[GameForm.FormPageNow * 2 + j]] == -7) {
-								GameForm.DrawBillSample(g, spsx + 5 + (spw + 5) * (j % 2) + 2 - GameForm.KentikuZX[GameForm.List[GameForm.FormPageNow * 2 + j]], spsy - 24 + 49 + (sph + 4) * (j / 2) + TYPE_SAVE_MENU + 8 - GameForm.KentikuZY[GameForm.List[GameForm.FormPageNow * 2 + j]] - 4, GameForm.List[GameForm.FormPageNow * 2 + j]);
+								GameForm.DrawBillSample(g, spsx + 5 + (spw + 5) * (j % 2) + 2 - GameForm.KentikuZX[GameForm.List[GameForm.FormPageNow * 2 + j]], spsy - 24 + 49 + (sph + 4) * (j / 2) + 12 + 8 - GameForm.KentikuZY[GameForm.List[GameForm.FormPageNow * 2 + j]] - 4, GameForm.List[GameForm.FormPageNow * 2 + j]);
 							} else if (GameForm.KentikuGraph[GameForm.List[GameForm.FormPageNow * 2 + j]] == -12) {
 								g.DrawImage(GameForm.imgSeason, spsx + 7 + (spw + 5) * (j % 2), spsy - 24 + 49 + (sph + 4) * (j / 2) + 48 - 2 - GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + j]], (int)GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + j]][0], (int)GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + j]][1], GameForm.KentikuHX[GameForm.List[GameForm.FormPageNow * 2 + j]], GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + j]]);
 							} else if (GameForm.KentikuGraph[GameForm.List[GameForm.FormPageNow * 2 + j]] == -14) {
-								GameForm.DrawBillSample(g, spsx + 5 + (spw + 5) * (j % 2) + 2 - GameForm.KentikuZX[GameForm.List[GameForm.FormPageNow * 2 + j]], spsy - 24 + 49 + (sph + 4) * (j / 2) + TYPE_SAVE_MENU + 8 - GameForm.KentikuZY[GameForm.List[GameForm.FormPageNow * 2 + j]] - 4, GameForm.List[GameForm.FormPageNow * 2 + j]);
+								GameForm.DrawBillSample(g, spsx + 5 + (spw + 5) * (j % 2) + 2 - GameForm.KentikuZX[GameForm.List[GameForm.FormPageNow * 2 + j]], spsy - 24 + 49 + (sph + 4) * (j / 2) + 12 + 8 - GameForm.KentikuZY[GameForm.List[GameForm.FormPageNow * 2 + j]] - 4, GameForm.List[GameForm.FormPageNow * 2 + j]);
 							} else {
 								g.SetColor(21, 26, 59);
-								g.DrawString(GameForm.KentikuName[GameForm.List[GameForm.FormPageNow * 2 + j]], spsx + 7 + (spw + 5) * (j % 2) + 30, 48 + (sph + 4) * (j / 2) + 36 - TYPE_SAVE_MENU, 2);
+								g.DrawString(GameForm.KentikuName[GameForm.List[GameForm.FormPageNow * 2 + j]], spsx + 7 + (spw + 5) * (j % 2) + 30, 48 + (sph + 4) * (j / 2) + 36 - 12, 2);
 							}
 							
 							if (GameForm.KentikuBillMax[GameForm.List[GameForm.FormPageNow * 2 + j]] >= 0) {
 								// The number shown is the building limit minus the count already
 								// in KaishaPListMax for that category; a negative limit hides it.
 								int u = GameForm.KentikuBillMax[GameForm.List[GameForm.FormPageNow * 2 + j]] - GameForm.KaishaPListMax[GameForm.KentikuPoint[GameForm.List[GameForm.FormPageNow * 2 + j]]];
-								g.DrawImage(GameForm.imgNum, spsx + 7 + (spw + 5) * (j % 2) + 59 - 4 - 20, spsy - 24 + 49 + (sph + 4) * (j / 2) + 5 + 34 - 2, 108, 0, 9, TYPE_TEST);
+								g.DrawImage(GameForm.imgNum, spsx + 7 + (spw + 5) * (j % 2) + 59 - 4 - 20, spsy - 24 + 49 + (sph + 4) * (j / 2) + 5 + 34 - 2, 108, 0, 9, 11);
 								GameForm.DrawYen(g, spsx + 7 + (spw + 5) * (j % 2) + 59, spsy - 24 + 49 + (sph + 4) * (j / 2) + 5 + 34 - 2, u, 0, 1, 0);
 							}
 							if (GameForm.KentikuMode[GameForm.List[GameForm.FormPageNow * 2 + j]] >= 2 && GameForm.KentikuMode[GameForm.List[GameForm.FormPageNow * 2 + j]] <= 5 && GameForm.KaishaPListMax[GameForm.KentikuPoint[GameForm.List[GameForm.FormPageNow * 2 + j]]] == 0) {
-								g.DrawImage(GameForm.imgMain, spsx + (spw + 5) * (j % 2) + 6 + 2, spsy + 26 + (sph + 4) * (j / 2), 23 * (GameForm.KeyAnimeT / 15 % 2), 49, 23, TYPE_SAVE_MENU);
+								g.DrawImage(GameForm.imgMain, spsx + (spw + 5) * (j % 2) + 6 + 2, spsy + 26 + (sph + 4) * (j / 2), 23 * (GameForm.KeyAnimeT / 15 % 2), 49, 23, 12);
 							}
 							if (GameForm.KentikuHakkenNew[GameForm.List[GameForm.FormPageNow * 2 + j]] > 0 && GameForm.KentikuHakkenNew[GameForm.List[GameForm.FormPageNow * 2 + j]] <= 2) {
 								// A first view moves the flag from 1 to 2; 2 still counts as new,
 								// so the badge stays.
 								if (GameForm.KentikuHakkenNew[GameForm.List[GameForm.FormPageNow * 2 + j]] == 1) { GameForm.KentikuHakkenNew[GameForm.List[GameForm.FormPageNow * 2 + j]] = 2; }
-								g.DrawImage(GameForm.imgMain, spsx + (spw + 5) * (j % 2) + 6 + 2, spsy + 26 + (sph + 4) * (j / 2), 23 * (GameForm.KeyAnimeT / 15 % 2), 49, 23, TYPE_SAVE_MENU);
+								g.DrawImage(GameForm.imgMain, spsx + (spw + 5) * (j % 2) + 6 + 2, spsy + 26 + (sph + 4) * (j / 2), 23 * (GameForm.KeyAnimeT / 15 % 2), 49, 23, 12);
 							}
 							g.ClearClip();
 						} else {
-							surface.GameView.AddTouch(g, TYPE_TEST2, spsx + 5 + (spw + 5) * (j % 2), spsy - 24 + 49 + (sph + 4) * (j / 2), spw, sph, 131072 | scrollValue_ * 2 + j, TouchOption.Create().Margin(0, 0, 0, 0));
+							surface.GameView.AddTouch(g, 10, spsx + 5 + (spw + 5) * (j % 2), spsy - 24 + 49 + (sph + 4) * (j / 2), spw, sph, 131072 | scrollValue_ * 2 + j, TouchOption.Create().Margin(0, 0, 0, 0));
 						}
 					}
 					g.SetColor(193, 208, 236);
@@ -416,38 +416,38 @@ namespace form {
 					for (int j = 0; j < 3; ++ j) {
 						surface.GameView.AddTouch(g, 3, spsx + 1 + 49 * j, spsy + 1, 49, 20, 5 << 16 | j, TouchOption.Create().Margin(2, 2, 30, 0));
 					}
-					g.SetColor(61, 40, TYPE_TEST);
+					g.SetColor(61, 40, 11);
 					if (GameForm.FormX == 0) {g.SetColor(242, 241, 239);}
-					g.DrawString(LF("11,,+1"), "環境", spsx + 13, spsy - 24 + 41 - TYPE_SAVE_MENU);
-					g.SetColor(61, 40, TYPE_TEST);
+					g.DrawString(LF("11,,+1"), "環境", spsx + 13, spsy - 24 + 41 - 12);
+					g.SetColor(61, 40, 11);
 					int c2 = 0;
 					for (int k = 0; k < GameForm.KentikuMax; k ++) {
 						if (GameForm.KentikuHakkenNew[k] > 0 && GameForm.KentikuHakkenNew[k] <= 2 && GameForm.KentikuFormX[k] == 0) {c2 ++;}
 					}
 					if (c2 > 0) {
-						g.DrawImage(GameForm.imgMain, spsx + 13 - 14, spsy - 24 + 41 - 25, 23 * (GameForm.KeyAnimeT / 15 % 2), 49, 23, TYPE_SAVE_MENU);
+						g.DrawImage(GameForm.imgMain, spsx + 13 - 14, spsy - 24 + 41 - 25, 23 * (GameForm.KeyAnimeT / 15 % 2), 49, 23, 12);
 					}
 					if (GameForm.FormX == 1) {g.SetColor(242, 241, 239);}
-					g.DrawString(LF("11,-2,+1"), "産業A", spsx + 13 + 48, spsy - 24 + 41 - TYPE_SAVE_MENU);
+					g.DrawString(LF("11,-2,+1"), "産業A", spsx + 13 + 48, spsy - 24 + 41 - 12);
 					c2 = 0;
 					for (int k = 0; k < GameForm.KentikuMax; k ++) {
 						if (GameForm.KentikuHakkenNew[k] > 0 && GameForm.KentikuHakkenNew[k] <= 2 && GameForm.KentikuFormX[k] == 1) {c2 ++;}
 					}
 					if (c2 > 0) {
-						g.DrawImage(GameForm.imgMain, spsx + 13 + 48 - 14, spsy - 24 + 41 - 25, 23 * (GameForm.KeyAnimeT / 15 % 2), 49, 23, TYPE_SAVE_MENU);
+						g.DrawImage(GameForm.imgMain, spsx + 13 + 48 - 14, spsy - 24 + 41 - 25, 23 * (GameForm.KeyAnimeT / 15 % 2), 49, 23, 12);
 					}
-					g.SetColor(61, 40, TYPE_TEST);
+					g.SetColor(61, 40, 11);
 					if (GameForm.FormX == 2) {g.SetColor(242, 241, 239);}
-					g.DrawString(LF("11,-2,+1"), "産業B", spsx + 13 + 96, spsy - 24 + 41 - TYPE_SAVE_MENU);
+					g.DrawString(LF("11,-2,+1"), "産業B", spsx + 13 + 96, spsy - 24 + 41 - 12);
 					c2 = 0;
 					for (int k = 0; k < GameForm.KentikuMax; k ++) {
 						if (GameForm.KentikuHakkenNew[k] > 0 && GameForm.KentikuHakkenNew[k] <= 2 && GameForm.KentikuFormX[k] == 2) {c2 ++;}
 					}
 					if (c2 > 0) {
-						g.DrawImage(GameForm.imgMain, spsx + 13 + 96 - 14, spsy - 24 + 41 - 25, 23 * (GameForm.KeyAnimeT / 15 % 2), 49, 23, TYPE_SAVE_MENU);
+						g.DrawImage(GameForm.imgMain, spsx + 13 + 96 - 14, spsy - 24 + 41 - 25, 23 * (GameForm.KeyAnimeT / 15 % 2), 49, 23, 12);
 					}
-					surface.GameView.AddTouch(g, 18, spsx - 1 - loopCounter_ % 20 / 5, spsy + TYPE_TEST, apdat_.resCom_.seb[0], 3, TITLE_HEIGHT, TouchOption.Create().Margin(20, 5, 20, 5));
-					surface.GameView.AddTouch(g, 18, spsx - 1 + 147 + loopCounter_ % 20 / 5, spsy + TYPE_TEST, apdat_.resCom_.seb[0], 1, 18, TouchOption.Create().Margin(5, 20, 20, 5));
+					surface.GameView.AddTouch(g, 18, spsx - 1 - loopCounter_ % 20 / 5, spsy + 11, apdat_.resCom_.seb[0], 3, TITLE_HEIGHT, TouchOption.Create().Margin(20, 5, 20, 5));
+					surface.GameView.AddTouch(g, 18, spsx - 1 + 147 + loopCounter_ % 20 / 5, spsy + 11, apdat_.resCom_.seb[0], 1, 18, TouchOption.Create().Margin(5, 20, 20, 5));
 					
 					oldOriginX = g.GetOriginX();
 					oldOriginY = g.GetOriginY();
@@ -462,13 +462,13 @@ namespace form {
 						// The affinity icon only exists for values 0 to 5; above that the name
 						// shifts left with no icon.
 						if (GameForm.KentikuAisyo[GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]] <= 5) {
-							g.DrawString(GameForm.KentikuName[GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]], view_.GetSideSoftWidth() + 6 + 21, view_.GetGameHeight() - 17 + 13 - TYPE_SAVE_MENU);
+							g.DrawString(GameForm.KentikuName[GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]], view_.GetSideSoftWidth() + 6 + 21, view_.GetGameHeight() - 17 + 13 - 12);
 							g.DrawImage(GameForm.imgMain, view_.GetSideSoftWidth() + 8, view_.GetGameHeight() - 4 - 14 + 1, 1 + 15 * GameForm.KentikuAisyo[GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]], 84, 15, 15);
 						} else {
-							g.DrawString(GameForm.KentikuName[GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]], view_.GetSideSoftWidth() + 8 + 4, view_.GetGameHeight() - 17 + 13 - TYPE_SAVE_MENU);
+							g.DrawString(GameForm.KentikuName[GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]], view_.GetSideSoftWidth() + 8 + 4, view_.GetGameHeight() - 17 + 13 - 12);
 						}
 						if (GameForm.KentikuHiyou[GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]] > 0) {
-							g.DrawString(YEN("万", GameForm.KentikuHiyou[GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]]), view_.GetGameWidth() - view_.GetSideSoftWidth() - 8 - 4, view_.GetGameHeight() - 17 + 13 - TYPE_SAVE_MENU, 4);
+							g.DrawString(YEN("万", GameForm.KentikuHiyou[GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]]), view_.GetGameWidth() - view_.GetSideSoftWidth() - 8 - 4, view_.GetGameHeight() - 17 + 13 - 12, 4);
 						}
 					}
 					g.SetOrigin(oldOriginX, oldOriginY);
@@ -486,7 +486,7 @@ namespace form {
 					// the three rows of two.
 					surface.GameView.AddTouch(g, 14, spsx + ((spw * 2)+13) + 2, spsy - 24 + 46 + 1, 5, sph*3+13, 262144, TouchOption.Create(new int[]{GameForm.FormPageMax + 3, 3, 131072}).Flag(2));
 					
-					g.DrawImage(GameForm.imgMain, spsx - 64 + 122 + (spw + 5) * GameForm.StatusX + GameForm.KeyAnimeT / 5 % 3, spsy - 24 + 80 + (sph + 4) * GameForm.StatusY, 66, 0, TITLE_HEIGHT, TYPE_TEST);
+					g.DrawImage(GameForm.imgMain, spsx - 64 + 122 + (spw + 5) * GameForm.StatusX + GameForm.KeyAnimeT / 5 % 3, spsy - 24 + 80 + (sph + 4) * GameForm.StatusY, 66, 0, TITLE_HEIGHT, 11);
 				} else if (GameForm.ModeForm == 2) {
 					string[] menu = new string[]{"セーブ", "設定変更", "遊び方", "ハイスコア", "ｹﾞｰﾑ終了"};
 					// The sub-menu is pulled up so that all five 27-pixel rows plus 3 stay on
@@ -497,8 +497,8 @@ namespace form {
 					GameForm.DrawWindow(g, 210, 217, 0, "設定変更");
 					GameForm.DrawBox(g, 21, 38, 219, 188);
 					int[] pos = new int[]{43, 225, 213, 15, 200, 200, 39, 221, 188, 19};
-					int x = pos[WNDRET_BOX_LEFT] + TYPE_TEST;
-					int y = pos[WNDRET_BOX_TOP] + TYPE_TEST;
+					int x = pos[WNDRET_BOX_LEFT] + 11;
+					int y = pos[WNDRET_BOX_TOP] + 11;
 					int iw = 24;
 					int valueX = x + 65;
 					int valueXE = pos[WNDRET_BOX_RIGHT] - 15;
@@ -534,7 +534,7 @@ namespace form {
 						}
 						if (i == CONFIG_BGM || i == CONFIG_SE) {
 							g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-							g.DrawString(value, valueX - TYPE_SAVE_MENU, y, 4);
+							g.DrawString(value, valueX - 12, y, 4);
 							surface.GameView.AddTouch(g, 21, valueX2, y - 6, valueX - valueX2 + 20, iw, 131072 | i, TouchOption.Create().ExtendValues(0x10010));
 							surface.GameView.AddTouch(g, 20, valueXE - 20, y - 6, 240, iw, 131072 | i, TouchOption.Create().ExtendValues(0x10012));
 							// The middle of the volume row is a drag track; the two ends take
@@ -558,8 +558,8 @@ namespace form {
 								}
 								g.SetColor(30, 30, 30);
 								// Speed choice 0 is greyed out and sets 0 while system save slot
-								// TYPE_TEST2 is 0.
-								if (i == CONFIG_SPEED && j == 0 && apdat_.sysSave_.ints[TYPE_TEST2] == 0) {
+								// 10 is 0.
+								if (i == CONFIG_SPEED && j == 0 && apdat_.sysSave_.ints[10] == 0) {
 									g.SetColor(128, 128, 128);
 								}
 								if (i == CONFIG_ORIENTATION && Config.TRIAL_VERSION && j == 0) {
@@ -583,7 +583,7 @@ namespace form {
 									if (CONFIG_VALUE_REVERSE[i]) {
 										setting = (setting + 1) % 2;
 									}
-									if (i == CONFIG_SPEED && j == 0 && apdat_.sysSave_.ints[TYPE_TEST2] == 0) {
+									if (i == CONFIG_SPEED && j == 0 && apdat_.sysSave_.ints[10] == 0) {
 										setting = 0;
 									}
 								}
@@ -679,22 +679,22 @@ namespace form {
 									// Height is cut to even pixels: 45 gives 45 / 20 * 2 = 4.
 									int height = GameForm.MapTakasa[x][y] / 20 * 2;//高さを取得
 									if (GameForm.MapIndex[x][y] == 0) {
-										g.DrawImage(GameForm.imgDataIcon, mapX - 4 + x * 4 - y * 4, mapY + x * 2 + y * 2 - height - 1, 1, 32, TYPE_TEST2, 9);
+										g.DrawImage(GameForm.imgDataIcon, mapX - 4 + x * 4 - y * 4, mapY + x * 2 + y * 2 - height - 1, 1, 32, 10, 9);
 									} else if (GameForm.MapIndex[x][y] == 1) {
-										g.DrawImage(GameForm.imgDataIcon, mapX - 4 + x * 4 - y * 4, mapY + x * 2 + y * 2 - height - 1, 34, 32, TYPE_TEST2, 9);
+										g.DrawImage(GameForm.imgDataIcon, mapX - 4 + x * 4 - y * 4, mapY + x * 2 + y * 2 - height - 1, 34, 32, 10, 9);
 									} else if (GameForm.MapIndex[x][y] == 2) {
-										g.DrawImage(GameForm.imgDataIcon, mapX - 4 + x * 4 - y * 4, mapY + x * 2 + y * 2 - height - 1, 23, 32, TYPE_TEST2, 9);
+										g.DrawImage(GameForm.imgDataIcon, mapX - 4 + x * 4 - y * 4, mapY + x * 2 + y * 2 - height - 1, 23, 32, 10, 9);
 									} else if (GameForm.MapIndex[x][y] == 3) {
 										// Building tiles are coloured by the building's mode
 										// through its map data and BillKentiku entry.
 										if (GameForm.KentikuMode[GameForm.BillKentiku[GameForm.MapData[x][y]]] == 5) {
-											g.DrawImage(GameForm.imgDataIcon, mapX - 4 + x * 4 - y * 4, mapY + x * 2 + y * 2 - height - 1, TYPE_SAVE_MENU, 32, TYPE_TEST2, 9);
+											g.DrawImage(GameForm.imgDataIcon, mapX - 4 + x * 4 - y * 4, mapY + x * 2 + y * 2 - height - 1, 12, 32, 10, 9);
 										} else if (GameForm.KentikuMode[GameForm.BillKentiku[GameForm.MapData[x][y]]] == 1) {
-											g.DrawImage(GameForm.imgDataIcon, mapX - 4 + x * 4 - y * 4, mapY + x * 2 + y * 2 - height - 1, 67, 32, TYPE_TEST2, 9);
+											g.DrawImage(GameForm.imgDataIcon, mapX - 4 + x * 4 - y * 4, mapY + x * 2 + y * 2 - height - 1, 67, 32, 10, 9);
 										} else if (GameForm.KentikuMode[GameForm.BillKentiku[GameForm.MapData[x][y]]] == 3) {
-											g.DrawImage(GameForm.imgDataIcon, mapX - 4 + x * 4 - y * 4, mapY + x * 2 + y * 2 - height - 1, 45, 32, TYPE_TEST2, 9);
+											g.DrawImage(GameForm.imgDataIcon, mapX - 4 + x * 4 - y * 4, mapY + x * 2 + y * 2 - height - 1, 45, 32, 10, 9);
 										} else {
-											g.DrawImage(GameForm.imgDataIcon, mapX - 4 + x * 4 - y * 4, mapY + x * 2 + y * 2 - height - 1, 56, 32, TYPE_TEST2, 9);
+											g.DrawImage(GameForm.imgDataIcon, mapX - 4 + x * 4 - y * 4, mapY + x * 2 + y * 2 - height - 1, 56, 32, 10, 9);
 										}
 									}
 								}
@@ -734,12 +734,12 @@ namespace form {
 						g.SetColor(240, 240, 240);
 						g.DrawString(nm, gameWidth / 2, mapY - 24, 2);
 						g.SetColor(5, 103, 255);
-						g.DrawString(LF("11,,+1"), "道路", 60 * subScale + sideSoft + (!Jp() ? -5 : 0), view_.GetGameHeight() - 7 - TITLE_HEIGHT - TYPE_SAVE_MENU);
-						g.DrawString(LF("11,,+1"), "森林", 60 * subScale + sideSoft + (!Jp() ? -5 : 0), view_.GetGameHeight() - 7 - TYPE_SAVE_MENU);
-						g.DrawString(LF("11,,+1"), "住宅 ", 112 * subScale + sideSoft + (!Jp() ? -5 : 0), view_.GetGameHeight() - 7 - TITLE_HEIGHT - TYPE_SAVE_MENU);
-						g.DrawString(LF("11,,+1"), "湖 ", 112 * subScale + sideSoft + (!Jp() ? -5 : 0), view_.GetGameHeight() - 7 - TYPE_SAVE_MENU);
-						g.DrawString(LF("11,,+1"), "ｵﾌｨｽ", 164 * subScale + sideSoft + (!Jp() ? -5 : 0), view_.GetGameHeight() - 7 - TITLE_HEIGHT - TYPE_SAVE_MENU);
-						g.DrawString(LF("11,,+1"), "会社", 164 * subScale + sideSoft + (!Jp() ? -5 : 0), view_.GetGameHeight() - 7 - TYPE_SAVE_MENU);
+						g.DrawString(LF("11,,+1"), "道路", 60 * subScale + sideSoft + (!Jp() ? -5 : 0), view_.GetGameHeight() - 7 - TITLE_HEIGHT - 12);
+						g.DrawString(LF("11,,+1"), "森林", 60 * subScale + sideSoft + (!Jp() ? -5 : 0), view_.GetGameHeight() - 7 - 12);
+						g.DrawString(LF("11,,+1"), "住宅 ", 112 * subScale + sideSoft + (!Jp() ? -5 : 0), view_.GetGameHeight() - 7 - TITLE_HEIGHT - 12);
+						g.DrawString(LF("11,,+1"), "湖 ", 112 * subScale + sideSoft + (!Jp() ? -5 : 0), view_.GetGameHeight() - 7 - 12);
+						g.DrawString(LF("11,,+1"), "ｵﾌｨｽ", 164 * subScale + sideSoft + (!Jp() ? -5 : 0), view_.GetGameHeight() - 7 - TITLE_HEIGHT - 12);
+						g.DrawString(LF("11,,+1"), "会社", 164 * subScale + sideSoft + (!Jp() ? -5 : 0), view_.GetGameHeight() - 7 - 12);
 						g.SetColor(113, 124, 255);
 						if (touchBuildDrag_) {
 							g.SetColor(255, 124, 113);

@@ -2,7 +2,6 @@ namespace form {
 	using bririlin.unity.ui;
 	
 	public partial class SubForm : MyFormBase {
-		public const int TYPE_TEST2 = 10;
 		public const int TYPE_TEST = 11;
 		public const int TYPE_SAVE_MENU = 12;
 		
